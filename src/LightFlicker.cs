@@ -1,0 +1,59 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LightFlicker : MonoBehaviour
+{
+	public Light myLight;
+
+	public float baseLight;
+
+	public float delta;
+
+	public bool changeColor;
+
+	public int changeColorTime;
+
+	public LightFlicker()
+	{
+		baseLight = 4.5f;
+		delta = 0.5f;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		bool needsMix = true;
+		// Roughly half of all frames change nothing, which makes the flicker and colour steps
+		// uneven.
+		if (Random.value > 0.5f)
+		{
+			if (changeColor == needsMix)
+			{
+				if (Time.time > changeColorTime)
+				{
+					if (myLight.color == Color.red)
+					{
+						myLight.color = Color.blue;
+					}
+					else
+					{
+						myLight.color = Color.red;
+					}
+					// The cast truncates, so the next swap comes at the next whole second, not
+					// exactly half a second later.
+					changeColorTime = (int)(Time.time + 0.5f);
+				}
+			}
+			else
+			{
+				float target = (Random.value * delta) + baseLight;
+				// Moves a quarter of the way toward a random target between baseLight and
+				// baseLight + delta, which smooths the flicker.
+				myLight.intensity = ((myLight.intensity * 3) + target) / 4;
+			}
+		}
+	}
+}
