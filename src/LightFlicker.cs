@@ -11,7 +11,7 @@ public class LightFlicker : MonoBehaviour
 
 	public bool changeColor;
 
-	public int changeColorTime;
+	public float changeColorTime;
 
 	public LightFlicker()
 	{
@@ -42,9 +42,8 @@ public class LightFlicker : MonoBehaviour
 					{
 						myLight.color = Color.red;
 					}
-					// The cast truncates, so the next swap comes at the next whole second, not
-					// exactly half a second later.
-					changeColorTime = (int)(Time.time + 0.5f);
+					// The next swap comes half a second later.
+					changeColorTime = Time.time + 0.5f;
 				}
 			}
 			else

@@ -1,0 +1,11 @@
+// ClipDetail.IsVideoLoaded relies on this order.
+public enum ClipState
+{
+	New,
+	ReadyToLoad,
+	Loading,
+	Loaded,
+	Playing,
+	Cancelled,
+	Complete
+}
