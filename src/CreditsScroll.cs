@@ -49,7 +49,7 @@ public class CreditsScroll : MonoBehaviour
 	public virtual void Update()
 	{
 		// Texture and duration are taken only once, when playback first produces a texture.
-		if (videoTextureScript.IsPlaying() && !videoPlaying && videoTextureScript.GetVideoTexture() != null)
+		if (videoTextureScript.IsPlaying() && movieIMG.texture == loadingTexture && videoTextureScript.GetVideoTexture() != null)
 		{
 			movieIMG.texture = videoTextureScript.GetVideoTexture();
 			videoDuration = (float)videoTextureScript.GetDuration();

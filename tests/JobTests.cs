@@ -95,6 +95,9 @@ public class JobTests
 		s.Step(28);
 		Assert.Same(s.creditsPlayer.GetVideoTexture(), s.credits.movieIMG.texture);
 		Assert.Equal(0, s.fade.color.a);
+		s.creditsPlayer.SeekTo(2.85f);
+		s.Step(6);
+		Assert.Equal(0.5f, s.fade.color.a, 2);
 		s.Step(15);
 		Assert.Equal(1, s.fade.color.a);
 	}
