@@ -168,7 +168,6 @@ public class ClipDetail : MonoBehaviour
 
 	public virtual void UpdatePlaying()
 	{
-		bool needsResume = true;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (!videoTextureScript.IsPlaying())
 		{
@@ -198,8 +197,7 @@ public class ClipDetail : MonoBehaviour
 				subtitlePosition += 2;
 			}
 			subtitleText[0].text = subtitleArray[subtitlePosition];
-			// needsResume is always true, so this just tests IsExamining.
-			if (examineCamera.IsExamining == needsResume)
+			if (examineCamera.IsExamining)
 			{
 				if (examineCamera.IsBlack)
 				{

@@ -17,8 +17,7 @@ public class KIllButton : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool needsInc = true;
-		if (dying == needsInc)
+		if (dying)
 		{
 			// Alpha falls from 1 to 0 over the second after KillMe, because timeToDie is set one
 			// second ahead.

@@ -25,12 +25,11 @@ public class LightFlicker : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool needsMix = true;
 		// Roughly half of all frames change nothing, which makes the flicker and colour steps
 		// uneven.
 		if (Random.value > 0.5f)
 		{
-			if (changeColor == needsMix)
+			if (changeColor)
 			{
 				if (Time.time > changeColorTime)
 				{

@@ -20,8 +20,7 @@ public class LoadingBar : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool needsInc = true;
-		if (working == needsInc)
+		if (working)
 		{
 			if (!(Time.time >= timeToDie))
 			{
