@@ -112,7 +112,7 @@ public class ClipDetail : MonoBehaviour
 		// trailing "% %9999" adds a blank line with a very late time, so the subtitle scan stops
 		// there instead of running off the array.
 		subs = subs + "% %9999";
-		subtitleArray = subs.Split("%"[0]);
+		subtitleArray = subs.Split('%');
 		myClipScore = myScore;
 		myMovieID = movieID;
 		// Adding 1111 keeps the first three digits in the label: movie 5 shows as "111".
@@ -234,6 +234,6 @@ public class ClipDetail : MonoBehaviour
 	public virtual bool IsVideoLoaded()
 	{
 		// Relies on the ClipState order, with Loaded and every later state counting as loaded.
-		return (int)currentState >= (int)ClipState.Loaded;
+		return currentState >= ClipState.Loaded;
 	}
 }
