@@ -22,9 +22,9 @@ public class LoadingBar : MonoBehaviour
 	{
 		if (working)
 		{
-			if (!(Time.time >= timeToDie))
+			if (Time.time < timeToDie)
 			{
-				// Progress scaled to a 155-pixel range; the time left divided by deltaT gives the
+				// Progress scaled to a 155-pixel range; the time left divided by timeDelta gives the
 				// fraction still to go.
 				float pct = (1 - ((timeToDie - Time.time) / timeDelta)) * 155;
 				// Rounded down to 15-pixel steps plus 5: at 40 percent, 62 becomes 4 steps, which
